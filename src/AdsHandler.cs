@@ -1,6 +1,5 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
-using UnityEngine.UI;
 
 /// <summary>
 /// Process-wide singleton reached through Instance. It is a plain class, not a MonoBehaviour, so

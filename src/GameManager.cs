@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic; 
-using UnityEngine.UI;
  
 /// <summary>
 /// Plain singleton, not a MonoBehaviour. It is created on first access and kept for the rest of the
