@@ -24,9 +24,30 @@ public abstract class World : IDisposable
 
 	public virtual void Dispose()
 	{
+		var thrown = Engine.Lines.FirstOrDefault(l => l.Contains("Exception: "));
 		if (Directory.Exists(prefs))
 			Directory.Delete(prefs, true);
+		Assert.Null(thrown);
 	}
+
+	/// <summary>Loads a scene from the player's table, as the player does at its start.</summary>
+	protected static void Load(string scene)
+	{
+		Scenes.Register();
+		Engine.Load(scene);
+	}
+
+	/// <summary>Player commands, one a line: wait, send, drag, click, key, show.</summary>
+	protected static void Run(params string[] lines)
+	{
+		foreach (var line in lines)
+			Commands.Run(line);
+	}
+
+	protected static GameObject Find(string name) { return GameObject.Find(name); }
+	protected static string Scene { get { return Application.loadedLevelName; } }
+	protected static string SpriteOf(string name) { return Find(name).GetComponent<tk2dSprite>().spriteName; }
+	protected static string TextOf(string name) { return Find(name).GetComponent<tk2dTextMesh>().text; }
 
 	protected static bool Printed(string text) { return Engine.Lines.Any(l => l.Contains(text)); }
 }

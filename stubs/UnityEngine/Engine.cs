@@ -39,9 +39,8 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset(string prefsFolder = null, int? seed = null)
 		{
-			foreach (var o in objects)
-				o.destroyed = true;
-			objects.Clear();
+			foreach (var o in objects.ToArray())
+				DestroyNow(o);
 			toDestroy.Clear();
 			routines.Clear();
 			Lines.Clear();
@@ -290,7 +289,7 @@ namespace UnityEngine
 		static void DestroyNow(Object obj)
 		{
 			var go = obj as GameObject;
-			if (go == null)
+			if ((object)go == null)
 			{
 				var c = (Component)obj;
 				c.destroyed = true;
