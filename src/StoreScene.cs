@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Each Buy method purchases one Soomla goods entry by fixed index. The goods order must match
-/// these buttons: 0 is unlock all, 1 to 5 are the single items and 6 is ad removal.
+/// Each Buy method purchases one Soomla goods entry by fixed index, in SoomlaFoo's purchaseIDs
+/// order: 0 all, 1 candy, 2 fins, 3 glasses, 4 lips, 5 tails, 6 remove ads.
 /// </summary>
 public class StoreScene : MonoBehaviour {
 
@@ -28,17 +28,17 @@ public class StoreScene : MonoBehaviour {
 	public void BuyGlasses(){
 		GameObject.Find("btnSound").GetComponent<AudioSource>().Play();
 		GSSdk.Instance.LogScreen ("unlock All");
-		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods[1].ItemId);
+		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods[3].ItemId);
 	}
 	public void BuyCandy(){
 		GameObject.Find("btnSound").GetComponent<AudioSource>().Play(); 
 		GSSdk.Instance.LogScreen ("unlock All");
-		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods[2].ItemId);
+		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods[1].ItemId);
 	} 
 	public void BuyFins(){
 		GameObject.Find("btnSound").GetComponent<AudioSource>().Play(); 
 		GSSdk.Instance.LogScreen ("unlock All");
-		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods[3].ItemId);
+		Soomla.Store.StoreInventory.BuyItem (Soomla.SoomlaTest.goods[2].ItemId);
 	} 
 	public void BuyLips(){ 
 		GameObject.Find("btnSound").GetComponent<AudioSource>().Play(); 
