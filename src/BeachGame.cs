@@ -534,7 +534,7 @@ public class BeachGame : MonoBehaviour {
 			GameManager.Instance.isPauseGame =  false;
 
 		// Closing the store resumes every waiting customer and shows all of their sprites again,
-		// including the items under child 2.
+		// including the items under child 2; moveBus then drives the bus and supplier off.
 		for (int i = 0; i < GameManager.Instance.characterArr.Count; i++) {
 						Character ch = GameManager.Instance.characterArr [i];
 						ch.newCharacter.tag = "play";
@@ -546,6 +546,7 @@ public class BeachGame : MonoBehaviour {
 							ch.newCharacter.transform.GetChild(2).transform.GetChild(k).renderer.enabled = true;
 						}
 			}
+			StartCoroutine (moveBus ());
 		}
 
 		if(sender.name.Contains ("next")){
@@ -647,8 +648,9 @@ public class BeachGame : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Opens the store. It always stops the store button pulse first. The dialog opens only when
-	/// the game is not already paused: it then pauses, hides customers and prices the refills.
+	/// Opens the store at the end of the supplier's walk. It always stops the store button pulse
+	/// first. The dialog opens only when it is not already open: it then pauses, hides customers
+	/// and prices the refills.
 	/// </summary>
 	private void showStoreDialog(){
 
@@ -658,7 +660,7 @@ public class BeachGame : MonoBehaviour {
 			GameManager.Instance.storeAnimating = false;
 			iTween.Stop (GameObject.Find ("storeBtn"));
 		}
-		if(!GameManager.Instance.isPauseGame){
+		if(!isStoreDialog){
 			GSSdk.Instance.ShowSequence(2);
 
 			GameManager.Instance.isPauseGame =  true;
