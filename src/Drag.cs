@@ -36,6 +36,9 @@ public class Drag : UnityEngine.MonoBehaviour {
 		if(ActionDownEvent!=null) {
 			ActionDownEvent();
 		}
+		// A press lets the item move and its next match count once, as in DragBeach.
+		isMouseUp= true;
+		isdestroy=true;
 		// 33 lifts the dragged item above characters and items; OnMouseUp restores the saved
 		// order.
 		gameObject.renderer.sortingOrder =33;
@@ -206,11 +209,13 @@ public class Drag : UnityEngine.MonoBehaviour {
 		chObjec.newCharacter.transform.GetChild(2).renderer.enabled=false;
 		chObjec.newCharacter.transform.GetChild(2).transform.GetChild(0).renderer.enabled=false;
 		yield return new UnityEngine.WaitForSeconds(0.3f);
-		// The customer slides to x = 13 over 2 s before leaving the list, and the id goes back to
-		// characterNumbrz for reuse.
+		// The customer slides to x = 13 over 2 s and leaves the list, the id goes back to
+		// characterNumbrz for reuse, and the slot frees for the next customer, as on a miss.
 		iTween.MoveTo(chObjec.newCharacter, iTween.Hash("x", 13f,"time",2f,"easetype", iTween.EaseType.linear));
 		GameManager.Instance.characterArr.Remove(chObjec);
 		GameManager.Instance.characterNumbrz.Add(chObjec.idNo);
+		GameObject.Find("pos"+chObjec.xPos).tag = "unfilled";
+		GameObject.Find("GamePlay").SendMessage("callCharacter");
 
 	}
 

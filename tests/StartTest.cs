@@ -59,7 +59,7 @@ public class StartTest : World
 	public void MainMenuStartsAndItsButtonsLoadTheGameAndTheStore()
 	{
 		Load("MainMenu");
-		Run("wait 1.5");
+		Run("wait 1.6");
 		Assert.True(Printed("playgames: sign in") && Printed("Login Sucess") && Printed("gssdk: screen On main menu"));
 		Assert.Equal(-2.064185f, Find("logo").transform.position.x, 3);
 		GameManager.Instance.missedCount = 3;

@@ -45,6 +45,14 @@ public abstract class World : IDisposable
 	}
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
+	/// <summary>The first live object of that name, active or not (Find answers null for an inactive one).</summary>
+	protected static GameObject Named(string name) { return Engine.objects.First(o => o.name == name); }
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.Equal(expected.x, actual.x, 3);
+		Assert.Equal(expected.y, actual.y, 3);
+		Assert.Equal(expected.z, actual.z, 3);
+	}
 	protected static string Scene { get { return Application.loadedLevelName; } }
 	protected static string SpriteOf(string name) { return Find(name).GetComponent<tk2dSprite>().spriteName; }
 	protected static string TextOf(string name) { return Find(name).GetComponent<tk2dTextMesh>().text; }

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 0.02f;
+		public const double FrameTime = 0.02;
 		/// <summary>The build order: scene name and the code that builds it.</summary>
 		public static readonly List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
 		/// <summary>Every line printed by Debug.Log and the stand-ins.</summary>
@@ -104,7 +104,7 @@ namespace UnityEngine
 		public static void Frame(Action input = null)
 		{
 			frameCount++;
-			time = frameCount * (double)FrameTime;
+			time = frameCount * FrameTime;
 			foreach (var b in Behaviours())
 				if (!b.started)
 				{
