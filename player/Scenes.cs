@@ -126,7 +126,7 @@ public static class Scenes
 
 	static void FinalScene()
 	{
-		Put<FinalScene>("FinalScene");
+		Put<FinalScene>("FinalScene").finalBtns = Hidden("finalBtns");
 		var share = Put<FSCMainScript>("FSCMainScript");
 		share.BtnHome = O("Btn_Home");
 		share.BtnReplay = O("Btn_replay");

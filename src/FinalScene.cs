@@ -7,13 +7,14 @@ public class FinalScene : MonoBehaviour
 
     private GameObject finalHair2;
     private GameObject settingBtn;
-    private GameObject finalBtns;
+    public GameObject finalBtns;
     private bool isSettingMenu;
 
     void Start()
     {
         Debug.Log("in finaaaaaaal scene");
         GSSdk.Instance.LogScreen("On Final Scene");
+        StartCoroutine(ShowRateUsDialog());
     }
 
 
