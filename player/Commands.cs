@@ -16,7 +16,7 @@ public static class Commands
 		switch (w[0])
 		{
 			case "wait":
-				Engine.Wait(Number(w[1]));
+				Engine.Wait(double.Parse(w[1], CultureInfo.InvariantCulture));
 				break;
 			case "send":
 				Engine.Send(GameObject.Find(w[1]), w[2], w.Length > 3 ? Argument(w[3]) : null);

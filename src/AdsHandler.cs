@@ -82,6 +82,7 @@ public class AdsHandler
 	public void InitializeAds()
 	{
 		StartGoogleAnalyticSession();
+		InitialzieHeyzap();
 	}
 
 
