@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,7 +6,6 @@ using Xunit;
 public class BeachTest : World
 {
 	static readonly string[] stock = { "slush", "fries", "lime", "icecream", "sunblock" };
-	static List<Character> Customers { get { return GameManager.Instance.characterArr; } }
 
 	static void Open(int count, int coins)
 	{
@@ -16,15 +13,6 @@ public class BeachTest : World
 			PlayerPrefs.SetInt(item + "Count", count);
 		PlayerPrefs.SetInt("coinsEarned", coins);
 		Load("GameScene");
-	}
-
-	static Transform Order(Character c) { return c.newCharacter.transform.GetChild(2); }
-
-	/// <summary>Drags the stock item of that name onto the customer's order item.</summary>
-	static void Serve(Character c, string item)
-	{
-		var p = Order(c).FindChild(item).position;
-		Run(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", item, p.x, p.y));
 	}
 
 	static void HiddenAndPaused(bool hidden)

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,7 +5,6 @@ using Xunit;
 /// <summary>The candy shop scene: Gameplay, Drag, Character and CandyStore.</summary>
 public class CandyTest : World
 {
-	static List<Character> Customers { get { return GameManager.Instance.characterArr; } }
 
 	static void Open(int coins)
 	{
@@ -18,14 +15,6 @@ public class CandyTest : World
 				PlayerPrefs.SetInt(key + i, 5);
 		PlayerPrefs.SetInt("coinsEarned", coins);
 		Load("CandyScene");
-	}
-
-	static Transform Order(Character c) { return c.newCharacter.transform.GetChild(2); }
-
-	static void Serve(Character c, string item)
-	{
-		var p = Order(c).FindChild(item).position;
-		Run(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", item, p.x, p.y));
 	}
 
 	[Fact]

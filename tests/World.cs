@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -42,6 +44,16 @@ public abstract class World : IDisposable
 	{
 		foreach (var line in lines)
 			Commands.Run(line);
+	}
+
+	protected static List<Character> Customers { get { return GameManager.Instance.characterArr; } }
+	protected static Transform Order(Character c) { return c.newCharacter.transform.GetChild(2); }
+
+	/// <summary>Drags the stock item of that name onto the customer's order item.</summary>
+	protected static void Serve(Character c, string item)
+	{
+		var p = Order(c).FindChild(item).position;
+		Run(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", item, p.x, p.y));
 	}
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
