@@ -19,10 +19,10 @@ public static class Commands
 				Engine.Wait(double.Parse(w[1], CultureInfo.InvariantCulture));
 				break;
 			case "send":
-				Engine.Send(GameObject.Find(w[1]), w[2], w.Length > 3 ? Argument(w[3]) : null);
+				Engine.Send(Named(w[1]), w[2], w.Length > 3 ? Argument(w[3]) : null);
 				break;
 			case "drag":
-				Engine.Drag(GameObject.Find(w[1]), new Vector2(Number(w[2]), Number(w[3])));
+				Engine.Drag(Named(w[1]), new Vector2(Number(w[2]), Number(w[3])));
 				break;
 			case "click":
 				Engine.Click(new Vector2(Number(w[1]), Number(w[2])));
@@ -31,7 +31,7 @@ public static class Commands
 				Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
 				break;
 			case "show":
-				Show(GameObject.Find(line.Substring(line.IndexOf("show") + 5).Trim()), "");
+				Show(Named(line.Substring(line.IndexOf("show") + 5).Trim()), "");
 				break;
 			default:
 				Engine.Print("unknown command: " + line);
@@ -45,7 +45,13 @@ public static class Commands
 	static object Argument(string s)
 	{
 		int n;
-		return int.TryParse(s, out n) ? (object)n : GameObject.Find(s);
+		return int.TryParse(s, out n) ? (object)n : Named(s);
+	}
+
+	/// <summary>The live object of that name, active or hidden; any other name goes through GameObject.Find.</summary>
+	static GameObject Named(string name)
+	{
+		return GameObject.Find(name) ?? Engine.objects.Find(o => o.name == name);
 	}
 
 	static void Show(GameObject go, string indent)

@@ -161,4 +161,14 @@ public class StartTest : World
 		Assert.False(GameManager.Instance.isRatingDialog);
 		Assert.True(dialog == null);
 	}
+
+	[Fact]
+	public void CommandsReachAHiddenObjectAndTheReadingGoesOn()
+	{
+		Load("GameScene");
+		Run("wait 0.5", "show storeDialog", "drag storeDialog 1 1", "send storeDialog closeStoreDialog", "show Bus");
+		Assert.True(Printed("storeDialog (inactive) tag=") && Printed("drag: storeDialog takes no mouse press"));
+		Assert.False(Named("storeDialog").activeSelf);
+		Assert.True(Printed("Bus tag="));
+	}
 }
