@@ -49,7 +49,7 @@ public static class Commands
 	}
 
 	/// <summary>The live object of that name, active or hidden; any other name goes through GameObject.Find.</summary>
-	static GameObject Named(string name)
+	public static GameObject Named(string name)
 	{
 		return GameObject.Find(name) ?? Engine.objects.Find(o => o.name == name);
 	}

@@ -57,8 +57,8 @@ public abstract class World : IDisposable
 	}
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
-	/// <summary>The first live object of that name, active or not (Find answers null for an inactive one).</summary>
-	protected static GameObject Named(string name) { return Engine.objects.First(o => o.name == name); }
+	/// <summary>The object of that name, active or not, as the player's commands look it up.</summary>
+	protected static GameObject Named(string name) { return Commands.Named(name); }
 	protected static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.Equal(expected.x, actual.x, 3);
