@@ -13,6 +13,7 @@ public class BeachGame : MonoBehaviour {
 	private bool isPause = false;
 	private bool isDialog = false;
 	private bool isStoreDialog = false;
+	private bool isMute;
 	public float charcaterMoveSpeed;
 	public float lifeBarTime;
 	public tk2dSpriteAnimation animLib;
@@ -208,7 +209,7 @@ public class BeachGame : MonoBehaviour {
 			Character ch = new Character ();
 			// The pool index is rand - 1. The chosen id is removed right away so it cannot be
 			// drawn again while on screen.
-			int rand = UnityEngine.Random.Range(1,GameManager.Instance.characterNumbrz.Count);
+			int rand = UnityEngine.Random.Range(1,GameManager.Instance.characterNumbrz.Count + 1);
 			GameObject obj = ch.setCharacter(GameManager.Instance.characterNumbrz[rand - 1]);
 			GameManager.Instance.characterNumbrz.RemoveAt(rand - 1);
 			obj.transform.parent = GameObject.Find ("Characters").transform;
@@ -528,6 +529,7 @@ public class BeachGame : MonoBehaviour {
 		if(sender.name.Contains ("close")){ 
 			GSSdk.Instance.LogScreen("close store btn");
 			isStoreDialog = false;
+			GameObject.Find ("rzltStore").renderer.enabled = false;
 			storeDialog.SetActive (false);
 			GameManager.Instance.setCounter();
 			GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play();
@@ -1106,7 +1108,8 @@ public class BeachGame : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Pause also mutes audio and sets IS_MUTE. CancelPause, replay and homeBtn clear it again.
+	/// Pause also mutes audio and sets IS_MUTE, saving the player's own choice in isMute first.
+	/// CancelPause puts that choice back; replay and homeBtn clear IS_MUTE.
 	/// </summary>
 	private void pausePressed(){
 
@@ -1118,6 +1121,7 @@ public class BeachGame : MonoBehaviour {
 			GameObject.Find ("gameplay_pausescreen_popin").GetComponent<AudioSource>().Play();
 			GameManager.Instance.isPauseGame = true;
 			AudioListener.pause = true;
+			isMute = PlayerPrefsX.GetBool("IS_MUTE");
 			PlayerPrefsX.SetBool("IS_MUTE",true);	
 			for(int i = 0; i< GameManager.Instance.characterArr.Count; i++){
 				Character ch = GameManager.Instance.characterArr[i];
@@ -1134,12 +1138,12 @@ public class BeachGame : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Undoes pausePressed: turns sound back on, retags customers "play" and slides the pause panel
-	/// off to x 13.
+	/// Undoes pausePressed: puts the saved mute choice back, retags customers "play" and slides the
+	/// pause panel off to x 13.
 	/// </summary>
 	private void CancelPause(){
-		AudioListener.pause = false;
-		PlayerPrefsX.SetBool("IS_MUTE",false);	
+		AudioListener.pause = isMute;
+		PlayerPrefsX.SetBool("IS_MUTE",isMute);	
 		GameObject.Find ("mainmenu_play_button").GetComponent<AudioSource>().Play();
 		GameManager.Instance.isPauseGame = false;
 		for(int i = 0; i< GameManager.Instance.characterArr.Count; i++){

@@ -45,7 +45,7 @@ public class DragColor : MonoBehaviour {
             ActionMoveEvent();
      }
      void OnMouseUp() {
-     	 
+     	 Screen.showCursor = true;
 		if ( ActionUpEvent != null )
             ActionUpEvent();
      } 

@@ -63,7 +63,7 @@ public class DragLine : MonoBehaviour
 		mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		mousePos.z = 0;
 		//If the line does not contains the point add it!
-		if(!pointsList.Contains(mousePos))
+		if(!pointsList.Contains(curPosition))
 		{
 			pointsList.Add(curPosition);
 			line.SetVertexCount(pointsList.Count);

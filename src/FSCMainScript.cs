@@ -17,13 +17,13 @@ public class FSCMainScript :MonoBehaviour
 	private Vector3 offset;
 
     /// <summary>
-    /// Lazily creates the instance with new, not through AddComponent, so the object it returns is
-    /// never attached to a GameObject and its Unity callbacks are not invoked.
+    /// Lazily creates the instance through AddComponent on a new GameObject, so it is attached and
+    /// its Unity callbacks and coroutines run.
     /// </summary>
     public static FSCMainScript Instance {
         get {
             if (instance==null) {
-                instance = new FSCMainScript ();
+                instance = new GameObject ("FSCMainScript").AddComponent<FSCMainScript> ();
             }
             return instance;
         }
@@ -100,8 +100,8 @@ public class FSCMainScript :MonoBehaviour
     }
 
     /// <summary>
-    /// Buttons stay hidden from login until LoginCallback runs, and that callback shows them again
-    /// on both the success and the failure path.
+    /// Buttons stay hidden from login until LoginCallback runs. On failure it shows them again; on
+    /// success TakeScreenshot shows them once the screen has been read.
     /// </summary>
     void OnInitComplete()
     {
@@ -131,7 +131,6 @@ public class FSCMainScript :MonoBehaviour
           
            StartCoroutine(TakeScreenshot());
            AdsHandler.Instance.obj.Call("showWaitDialog"); 
-           enableButtons();
 
         }
         else
@@ -159,8 +158,10 @@ public class FSCMainScript :MonoBehaviour
         var tex = new Texture2D(width, height, TextureFormat.RGB24, false);
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         tex.Apply();
+        enableButtons();
 	
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(tex);
 
         var wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");

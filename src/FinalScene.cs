@@ -24,9 +24,9 @@ public class FinalScene : MonoBehaviour
     /// </summary>
     public IEnumerator ShowRateUsDialog()
     {
-        GameObject.Find("DIALOGUE BOX POP").GetComponent<AudioSource>().Play();
         if (!PlayerPrefsX.GetBool("RatingDialogs"))
         {
+            GameObject.Find("DIALOGUE BOX POP").GetComponent<AudioSource>().Play();
             // Set before the one-second wait, so the home, replay and capture handlers are blocked
             // while the dialog animates in.
             GameManager.Instance.isRatingDialog = true;

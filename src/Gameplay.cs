@@ -11,6 +11,7 @@ public class Gameplay : MonoBehaviour
     public float charcaterMoveSpeed;
     public float lifeBarTime;
     private bool isPause;
+    private bool isMute;
     private float savedTimeScale;
     public static string name;
 
@@ -143,9 +144,8 @@ public class Gameplay : MonoBehaviour
     void callCharacter()
     {
         Character chDataObj = new Character();
-        // The int range (1, Count) excludes index 0 and the last element, so those ids are never
-        // drawn. Count must be at least 2 or the range is empty and index 1 is out of range.
-        int index = UnityEngine.Random.Range(1, GameManager.Instance.characterNumbrz.Count);
+        // The int range (0, Count) excludes its max, so any index of the pool can be drawn.
+        int index = UnityEngine.Random.Range(0, GameManager.Instance.characterNumbrz.Count);
         GameObject currentCharacter = chDataObj.setCharacter(GameManager.Instance.characterNumbrz[index]);
         GameManager.Instance.characterNumbrz.RemoveAt(index);
         currentCharacter.transform.parent = gameObject.transform;
@@ -382,8 +382,8 @@ public class Gameplay : MonoBehaviour
             {
                 Character chdetailObj = GameManager.Instance.characterArr[i];
                 chdetailObj.newCharacter.tag = "pause";
-                GameManager.Instance.playStoreScene = true;
             }
+            GameManager.Instance.playStoreScene = true;
         }
     }
 
@@ -418,9 +418,9 @@ public class Gameplay : MonoBehaviour
 
     void resume()
     {
-        AudioListener.pause = false;
-        // Resuming always clears IS_MUTE, even if the player had muted sound before pausing.
-        PlayerPrefsX.SetBool("IS_MUTE", false);
+        // Resuming puts back the mute choice that pausePressed saved before muting.
+        AudioListener.pause = isMute;
+        PlayerPrefsX.SetBool("IS_MUTE", isMute);
         GameObject.Find("btnSound").GetComponent<AudioSource>().Play();
         isPause = false;
         iTween.MoveTo(GameObject.Find("pauseDialog"), iTween.Hash("x", -12.0f, "time", 2.0f, "easetype", iTween.EaseType.linear));
@@ -437,8 +437,9 @@ public class Gameplay : MonoBehaviour
         if (!isPause)
         {
             GSSdk.Instance.ShowSequence(1);
-            // Pausing stores IS_MUTE as true and pauses all audio, so the btnSound played next is
-            // also silenced.
+            // Pausing saves the player's mute choice, stores IS_MUTE as true and pauses all audio,
+            // so the btnSound played next is also silenced.
+            isMute = PlayerPrefsX.GetBool("IS_MUTE");
             PlayerPrefsX.SetBool("IS_MUTE", true);
             AudioListener.pause = true;
             GameObject.Find("btnSound").GetComponent<AudioSource>().Play();

@@ -82,10 +82,10 @@ public class MainMenu : MonoBehaviour
 		/// </summary>
 		public IEnumerator ShowRateUsDialog ()
 		{
-				GameObject.Find ("DIALOGUE BOX POP").GetComponent<AudioSource> ().Play ();
 				// On the first run isRatingFirstTime is still false, so no dialog appears; it is
 				// set true below.
 				if (!PlayerPrefsX.GetBool ("RatingDialogs") && (PlayerPrefsX.GetBool ("isRatingFirstTime"))) {
+						GameObject.Find ("DIALOGUE BOX POP").GetComponent<AudioSource> ().Play ();
 						// Set before the delay so buttons are blocked during the one-second wait
 						// as well.
 						GameManager.Instance.isRatingDialog = true;

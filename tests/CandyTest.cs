@@ -42,7 +42,8 @@ public class CandyTest : World
 	{
 		Open(40);
 		Run("wait 9.5");
-		var c = Customers[0];
+		// A customer who orders one item twice: each delivery of it counts.
+		var c = Customers.First(n => n.orderList.Distinct().Count() < n.orderList.Count);
 		var items = c.orderList.ToList();
 		int count = PlayerPrefs.GetInt(items[0] + "Count");
 		foreach (var item in items)
@@ -112,6 +113,16 @@ public class CandyTest : World
 		Assert.Equal("CandyScene", Scene);
 		Run("send GamePlay homePressed", "wait 0.1");
 		Assert.Equal("MainMenu", Scene);
+	}
+
+	[Fact]
+	public void TheStoreRidesInAlsoBeforeTheFirstCustomerComes()
+	{
+		Open(21);
+		Run("wait 0.5", "send GamePlay storePressed", "wait 0.1");
+		Assert.Empty(Customers);
+		Assert.True(Named("storeCamera").activeSelf);
+		Assert.False(Named("gameCamera").activeSelf);
 	}
 
 	[Fact]

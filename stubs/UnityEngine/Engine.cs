@@ -291,9 +291,9 @@ namespace UnityEngine
 			var go = obj as GameObject;
 			if ((object)go == null)
 			{
-				var c = (Component)obj;
-				c.destroyed = true;
-				if (c.gameObject != null)
+				var c = obj as Component;
+				obj.destroyed = true;
+				if ((object)c != null && c.gameObject != null)
 					c.gameObject.components.Remove(c);
 				return;
 			}
