@@ -339,8 +339,7 @@ public class BeachGame : MonoBehaviour {
 	/// least three children.
 	/// </summary>
 	private void increaseZOrder(GameObject chObj){
-		int val = 0; 
-		val = 18;
+		int val = 18;
 		chObj.renderer.sortingOrder = ++val;
 		for( int i = 0; i<2; i++){
 		chObj.transform.GetChild (i).renderer.sortingOrder = ++val;
@@ -356,8 +355,7 @@ public class BeachGame : MonoBehaviour {
 	/// items under child 2 restart at 13. This puts a leaving customer behind those still waiting.
 	/// </summary>
 	private void decreaseZOrder(GameObject chObj){
-		int val = 0; 
-		val = 14;
+		int val = 14;
 		chObj.renderer.sortingOrder = ++val;
 		for( int i = 0; i<2; i++){
 			chObj.transform.GetChild (i).renderer.sortingOrder = ++val;
@@ -380,8 +378,7 @@ public class BeachGame : MonoBehaviour {
 	private void moveCharacterBackward(Character obj){
 
 
-		Vector2 vec = Vector2.zero;		
-		vec = GameObject.Find ("idlePos" + obj.idNo).transform.position;
+		Vector2 vec = GameObject.Find ("idlePos" + obj.idNo).transform.position;
 		iTween.MoveTo (obj.newCharacter,iTween.Hash("x",vec.x,"y",vec.y,"islocal" ,true,"time",this.charcaterMoveSpeed,"easetype",iTween.EaseType.linear
 		                                     ,"oncomplete","changeFlag","oncompletetarget",this.gameObject,"oncompleteparams",GameObject.Find("pos" + obj.xPos)));		
 
@@ -690,8 +687,7 @@ public class BeachGame : MonoBehaviour {
 	/// button. The result is cached in the matching *Total field that the refill methods check.
 	/// </summary>
 	private void calculateCoins(){
-		int total = 0;
-		total = PlayerPrefs.GetInt ("friesCount");
+		int total = PlayerPrefs.GetInt ("friesCount");
 		total = (10 - total) * 5;
 		friesTotal = total;
 		GameObject.Find ("friesAmount").GetComponent<tk2dTextMesh>().text = "" + total;
@@ -840,8 +836,7 @@ public class BeachGame : MonoBehaviour {
 				
 				PlayerPrefs.SetInt ("limeCount",10);
 				limeTotal = 0;
-				int total = 0;
-				total = PlayerPrefs.GetInt ("limeCount");
+				int total = PlayerPrefs.GetInt ("limeCount");
 				// The count was just set to 10, so this shows 0 whatever the multiplier.
 				total = (10 - total) * 3;
 				GameObject.Find ("limeAmount").GetComponent<tk2dTextMesh>().text = "" + total;
@@ -877,8 +872,7 @@ public class BeachGame : MonoBehaviour {
 				
 				PlayerPrefs.SetInt ("icecreamCount",10);
 				icecreamTotal = 0;
-				int total = 0;
-				total = PlayerPrefs.GetInt ("icecreamCount");
+				int total = PlayerPrefs.GetInt ("icecreamCount");
 				total = (10 - total) * 3;
 				GameObject.Find ("icecreamAmount").GetComponent<tk2dTextMesh>().text = "" + total;
 				GameObject.Find ("rzltStore").transform.localPosition = new Vector2(GameObject.Find ("rzltStore").transform.localPosition.x, GameObject.Find ("refillIcecream").transform.localPosition.y);
@@ -913,9 +907,8 @@ public class BeachGame : MonoBehaviour {
 			isDialog = true;
 				
 			PlayerPrefs.SetInt ("friesCount",10);
-			int total = 0;
 			friesTotal = 0;
-			total = PlayerPrefs.GetInt ("friesCount");
+			int total = PlayerPrefs.GetInt ("friesCount");
 			total = (10 - total) * 5;
 			GameObject.Find ("friesAmount").GetComponent<tk2dTextMesh>().text = "" + total;
 			calculateCoins();
@@ -949,8 +942,7 @@ public class BeachGame : MonoBehaviour {
 				
 				PlayerPrefs.SetInt ("sunblockCount",10);
 				sunblockTotal = 0; 
-				int total = 0;
-				total = PlayerPrefs.GetInt ("sunblockCount");
+				int total = PlayerPrefs.GetInt ("sunblockCount");
 				total = (10 - total) * 5;
 				GameObject.Find ("sunblockAmount").GetComponent<tk2dTextMesh>().text = "" + total;
 				calculateCoins();
@@ -982,9 +974,8 @@ public class BeachGame : MonoBehaviour {
 				isDialog = true;
 				
 				PlayerPrefs.SetInt ("slushCount",10);
-				int total = 0;
 				slushTotal = 0;
-				total = PlayerPrefs.GetInt ("slushCount");
+				int total = PlayerPrefs.GetInt ("slushCount");
 				total = (10 - total) * 5;
 				GameObject.Find ("slushAmount").GetComponent<tk2dTextMesh>().text = "" + total;
 				GameObject.Find ("rzltStore").transform.localPosition = new Vector2(GameObject.Find ("rzltStore").transform.localPosition.x, GameObject.Find ("refillSlush").transform.localPosition.y);

@@ -196,8 +196,7 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 	
 	void moveCharacterBackward(Character obj)
 	{
-		var pos  = new Vector2(0,0);
-		pos=UnityEngine.GameObject.Find("idlePos"+obj.idNo).transform.position;
+		Vector2 pos=UnityEngine.GameObject.Find("idlePos"+obj.idNo).transform.position;
 		// Needs an "idlePos"+idNo object and a tk2dSpriteAnimator on the character with a
 		// "ch"+idNo+"back" clip.
 		iTween.MoveTo(obj.newCharacter, iTween.Hash("x",pos.x,"y",pos.y,"islocal",true,"time",GameManager.Instance.moveSpeed,"easetype", iTween.EaseType.linear,"oncomplete","changeFlag" ,"oncompletetarget",gameObject,"oncompleteparams",GameObject.Find("pos"+obj.xPos)));

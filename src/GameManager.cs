@@ -207,7 +207,6 @@ public class GameManager  {
 		if (count <= 0){
 			GameObject.Find ("GamePlay").SendMessage("falseCondition");
 		} 
-		GameObject obj = GameObject.Find(name);
 			// setCounter rereads PlayerPrefs, so it has to run after the SetInt above to show the
 			// new stock.
 			setCounter();
