@@ -82,12 +82,12 @@ public class AdsHandler
 	public void InitializeAds()
 	{
 		StartGoogleAnalyticSession();
-		InitialzieHeyzap();
+		InitializeHeyzap();
 	}
 
 
 	/******** Heyzap ads ***************************/
-	void InitialzieHeyzap(){
+	void InitializeHeyzap(){
 		HeyzapAds.start(lcHeyzapPubId,HeyzapAds.FLAG_NO_OPTIONS);
 	}
 

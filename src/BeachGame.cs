@@ -124,11 +124,11 @@ public class BeachGame : MonoBehaviour {
 		GameManager.Instance.resetValues ();
 		GameManager.Instance.setCounter();
 		GameManager.Instance.characterArr =  new List<Character>();
-		GameManager.Instance.characterNumbrz = new List<int>();
+		GameManager.Instance.characterNumbers = new List<int>();
 		// Pool of customer ids 1 to 8. An id is taken out while that customer is on screen and put
 		// back when they leave, so the same customer never appears twice at once.
 		for(int i= 1; i <= 8; i ++){
-			GameManager.Instance.characterNumbrz.Add(i);
+			GameManager.Instance.characterNumbers.Add(i);
 		}
 		iTween.MoveTo(GameObject.Find ("birds"),iTween.Hash("x",-5.49f,"time",25.5f,"delay",UnityEngine.Random.Range(1,5),"easetype",iTween.EaseType.linear,"looptype",iTween.LoopType.loop));
 		iTween.MoveTo(GameObject.Find ("cloud"),iTween.Hash("x",6.08f,"time",42.5f,"delay",UnityEngine.Random.Range(1,10),"easetype",iTween.EaseType.linear,"looptype",iTween.LoopType.loop));		
@@ -185,7 +185,7 @@ public class BeachGame : MonoBehaviour {
 
 	/// <summary>
 	/// Fills the three counter slots one after another with short random gaps. Later arrivals come
-	/// from deleteCharcter and destroyCharcter, each of which calls for a new customer when one
+	/// from deleteCharacter and destroyCharacter, each of which calls for a new customer when one
 	/// leaves.
 	/// </summary>
 	private IEnumerator callCustomers(){
@@ -209,9 +209,9 @@ public class BeachGame : MonoBehaviour {
 			Character ch = new Character ();
 			// The pool index is rand - 1. The chosen id is removed right away so it cannot be
 			// drawn again while on screen.
-			int rand = UnityEngine.Random.Range(1,GameManager.Instance.characterNumbrz.Count + 1);
-			GameObject obj = ch.setCharacter(GameManager.Instance.characterNumbrz[rand - 1]);
-			GameManager.Instance.characterNumbrz.RemoveAt(rand - 1);
+			int rand = UnityEngine.Random.Range(1,GameManager.Instance.characterNumbers.Count + 1);
+			GameObject obj = ch.setCharacter(GameManager.Instance.characterNumbers[rand - 1]);
+			GameManager.Instance.characterNumbers.RemoveAt(rand - 1);
 			obj.transform.parent = GameObject.Find ("Characters").transform;
 			// The "play" tag is what decreaseLifeBar checks. Pause, help and store dialogs switch
 			// it to "pause" to freeze the patience bar.
@@ -389,9 +389,9 @@ public class BeachGame : MonoBehaviour {
 			obj.newCharacter.transform.GetChild (i).gameObject.renderer.enabled = false; 
 		}
 
-		// destroyCharcter waits out the walk time, then shows the idle figure again and destroys
+		// destroyCharacter waits out the walk time, then shows the idle figure again and destroys
 		// this copy.
-		StartCoroutine (destroyCharcter (obj, obj.newCharacter,false));
+		StartCoroutine (destroyCharacter (obj, obj.newCharacter,false));
 
 	}
 
@@ -428,7 +428,7 @@ public class BeachGame : MonoBehaviour {
 				if(obj.idNo >= 5){
 					iTween.MoveTo (ch,iTween.Hash("x",13f,"time",this.charcaterMoveSpeed,"easetype",iTween.EaseType.linear
 					                              ,"oncomplete","changeFlag","oncompletetarget",this.gameObject,"oncompleteparams",GameObject.Find("pos" + obj.xPos)));	
-					StartCoroutine (deleteCharcter(obj,ch,false));			
+					StartCoroutine (deleteCharacter(obj,ch,false));			
 				}else{
 					moveCharacterBackward(obj);				
 				}		
@@ -455,7 +455,7 @@ public class BeachGame : MonoBehaviour {
 	/// the customer leaves characterArr before callCharacter runs, so the next spawn can draw this
 	/// id again. The flag parameter is not read.
 	/// </summary>
-	private IEnumerator deleteCharcter(Character ch, GameObject obj,bool flag){
+	private IEnumerator deleteCharacter(Character ch, GameObject obj,bool flag){
 		yield return new WaitForSeconds (this.charcaterMoveSpeed);
 		yield return new WaitForSeconds (0.2f);
 		if(obj != null){
@@ -463,7 +463,7 @@ public class BeachGame : MonoBehaviour {
 			obj.tag = "pause";
 		
 		}
-		GameManager.Instance.characterNumbrz.Add(ch.idNo);
+		GameManager.Instance.characterNumbers.Add(ch.idNo);
 		GameManager.Instance.characterArr.Remove (ch);
 		Destroy (obj);
 		callCharacter();
@@ -471,9 +471,9 @@ public class BeachGame : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Same as deleteCharcter, but also shows the idle beach figure again for ids 1 to 4.
+	/// Same as deleteCharacter, but also shows the idle beach figure again for ids 1 to 4.
 	/// </summary>
-	private IEnumerator destroyCharcter(Character ch, GameObject obj,bool flag){
+	private IEnumerator destroyCharacter(Character ch, GameObject obj,bool flag){
 		yield return new WaitForSeconds (this.charcaterMoveSpeed);
 		yield return new WaitForSeconds (0.2f);
 		
@@ -485,7 +485,7 @@ public class BeachGame : MonoBehaviour {
 			obj.tag = "pause";
 			
 		}
-		GameManager.Instance.characterNumbrz.Add(ch.idNo);
+		GameManager.Instance.characterNumbers.Add(ch.idNo);
 		GameManager.Instance.characterArr.Remove (ch);
 		Destroy (obj);
 		callCharacter();

@@ -210,10 +210,10 @@ public class Drag : UnityEngine.MonoBehaviour {
 		chObjec.newCharacter.transform.GetChild(2).transform.GetChild(0).renderer.enabled=false;
 		yield return new UnityEngine.WaitForSeconds(0.3f);
 		// The customer slides to x = 13 over 2 s and leaves the list, the id goes back to
-		// characterNumbrz for reuse, and the slot frees for the next customer, as on a miss.
+		// characterNumbers for reuse, and the slot frees for the next customer, as on a miss.
 		iTween.MoveTo(chObjec.newCharacter, iTween.Hash("x", 13f,"time",2f,"easetype", iTween.EaseType.linear));
 		GameManager.Instance.characterArr.Remove(chObjec);
-		GameManager.Instance.characterNumbrz.Add(chObjec.idNo);
+		GameManager.Instance.characterNumbers.Add(chObjec.idNo);
 		GameObject.Find("pos"+chObjec.xPos).tag = "unfilled";
 		GameObject.Find("GamePlay").SendMessage("callCharacter");
 

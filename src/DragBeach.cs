@@ -188,7 +188,7 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 		yield return new UnityEngine.WaitForSeconds(GameManager.Instance.moveSpeed);
 		yield return new UnityEngine.WaitForSeconds(0.2f);
 		iTween.Stop(obj.newCharacter);
-		GameManager.Instance.characterNumbrz.Add(obj.idNo);
+		GameManager.Instance.characterNumbers.Add(obj.idNo);
 		GameManager.Instance.characterArr.Remove(obj);
 		UnityEngine.Object.Destroy(obj.newCharacter);
 		UnityEngine.GameObject.Find("GamePlay").SendMessage("callCharacter");
@@ -207,13 +207,13 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 		{
 			obj.newCharacter.transform.GetChild(i).gameObject.renderer.enabled = false;
 		}
-		StartCoroutine(destroyCharcter(obj,obj.newCharacter));
+		StartCoroutine(destroyCharacter(obj,obj.newCharacter));
 	}
 	void changeFlag(GameObject gm)
 	{
 		gm.tag= "unfilled";
 	}
-	IEnumerator destroyCharcter(Character ch,UnityEngine.GameObject obj)
+	IEnumerator destroyCharacter(Character ch,UnityEngine.GameObject obj)
 	{
 		yield return new UnityEngine.WaitForSeconds(GameManager.Instance.moveSpeed);
 		yield return new UnityEngine.WaitForSeconds(0.2f);
@@ -221,7 +221,7 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 		if(ch.idNo<=4)
 			GameObject.Find("GamePlay").SendMessage("enableIdleCharacters",ch.idNo);
 		iTween.Stop(obj);
-		GameManager.Instance.characterNumbrz.Add(ch.idNo);
+		GameManager.Instance.characterNumbers.Add(ch.idNo);
 		GameManager.Instance.characterArr.Remove(ch);
 		UnityEngine.Object.Destroy(obj);
 		UnityEngine.GameObject.Find("GamePlay").SendMessage("callCharacter");

@@ -19,7 +19,7 @@ public class DragLine : MonoBehaviour
 	private bool isMousePressed;
 	List<Vector3> pointsList;
 	Vector3 mousePos;
-	bool oprationdone=true;
+	bool operationDone=true;
 
 	void Awake ()
 	{

@@ -14,7 +14,7 @@ public class GameManager  {
 	public List<GameObject> jellyItemList ;
 	public List<GameObject> lollyPopItemList ;
 	public List<Character> characterArr ;
-	public List<int> characterNumbrz ;
+	public List<int> characterNumbers ;
 	public GameObject myObjects ;
 	public int selectedCharacter = 2 ;
 	public float moveSpeed = 0.9f;
@@ -100,9 +100,9 @@ public class GameManager  {
 			GameObject.Find ("Objects").transform.FindChild ("slush").GetComponent<tk2dSprite> ().SetSprite ("Slush");
 		}
 
-		int frries = PlayerPrefs.GetInt ("friesCount");	
-		GameObject.Find ("friesInfo").GetComponent<tk2dTextMesh> ().text = string.Empty + frries; 
-		if (frries <= 0) {
+		int fries = PlayerPrefs.GetInt ("friesCount");	
+		GameObject.Find ("friesInfo").GetComponent<tk2dTextMesh> ().text = string.Empty + fries; 
+		if (fries <= 0) {
 			GameObject.Find ("fries").renderer.enabled = true;
 			GameObject.Find ("fries").GetComponent<BoxCollider> ().enabled = false;
 			GameObject.Find ("friesInfo").renderer.enabled = true;

@@ -59,9 +59,9 @@ public class Gameplay : MonoBehaviour
         GameManager.Instance.jellyItemList = new List<GameObject>();
         GameManager.Instance.gummyItemList = new List<GameObject>();
         GameManager.Instance.characterArr = new List<Character>();
-        GameManager.Instance.characterNumbrz = new List<int>();
+        GameManager.Instance.characterNumbers = new List<int>();
         // Adds character ids 1 to 10 to the pool. callCharacter removes an id when it is drawn and
-        // destroyCharcter returns it.
+        // destroyCharacter returns it.
         for (int i = 1; i <= 9; i++)
         {
             GameManager.Instance.candyItemList.Add(GameObject.Find("Candy" + i));
@@ -84,7 +84,7 @@ public class Gameplay : MonoBehaviour
         }
         for (int i = 1; i <= 10; i++)
         {
-            GameManager.Instance.characterNumbrz.Add(i);
+            GameManager.Instance.characterNumbers.Add(i);
         }
 
 
@@ -145,9 +145,9 @@ public class Gameplay : MonoBehaviour
     {
         Character chDataObj = new Character();
         // The int range (0, Count) excludes its max, so any index of the pool can be drawn.
-        int index = UnityEngine.Random.Range(0, GameManager.Instance.characterNumbrz.Count);
-        GameObject currentCharacter = chDataObj.setCharacter(GameManager.Instance.characterNumbrz[index]);
-        GameManager.Instance.characterNumbrz.RemoveAt(index);
+        int index = UnityEngine.Random.Range(0, GameManager.Instance.characterNumbers.Count);
+        GameObject currentCharacter = chDataObj.setCharacter(GameManager.Instance.characterNumbers[index]);
+        GameManager.Instance.characterNumbers.RemoveAt(index);
         currentCharacter.transform.parent = gameObject.transform;
         currentCharacter.tag = "play";
         // Takes the first free slot out of pos1 to pos3. When all three are filled, the character
@@ -255,12 +255,12 @@ public class Gameplay : MonoBehaviour
                     GameManager.Instance.missedCount++;
                     Debug.Log("Count : " + checkCount + " missed Count" + GameManager.Instance.missedCount);
                     // Picks one of failed1 to failed3, since the max of 4 is excluded.
-                    int ranq = UnityEngine.Random.Range(1, 4);
-                    GameObject.Find("failed" + ranq).GetComponent<AudioSource>().Play();
+                    int rand = UnityEngine.Random.Range(1, 4);
+                    GameObject.Find("failed" + rand).GetComponent<AudioSource>().Play();
                 }
                 // The replacement customer is called at once, while the one leaving is destroyed
                 // after charcaterMoveSpeed, the length of its exit tween.
-                StartCoroutine(destroyCharcter(obj, ch));
+                StartCoroutine(destroyCharacter(obj, ch));
 
 
                 callCharacter();
@@ -275,12 +275,12 @@ public class Gameplay : MonoBehaviour
 
     }
 
-    IEnumerator destroyCharcter(Character ch, GameObject obj)
+    IEnumerator destroyCharacter(Character ch, GameObject obj)
     {
         yield return new WaitForSeconds(charcaterMoveSpeed);
         // The id goes back into the pool only after the character is destroyed, so that character
         // cannot be drawn twice at the same time.
-        GameManager.Instance.characterNumbrz.Add(ch.idNo);
+        GameManager.Instance.characterNumbers.Add(ch.idNo);
         GameManager.Instance.characterArr.Remove(ch);
         Destroy(obj);
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class GlowEffect : MonoBehaviour {
 
 	public float speed;
-	float aplhaVal=1f;
+	float alphaVal=1f;
 	bool decAlpha=true;
 
 	// Use this for initialization
@@ -29,23 +29,23 @@ public class GlowEffect : MonoBehaviour {
 	{
 		// The check runs before the step, so alpha can overshoot below 0 by up to one speed step
 		// before the direction flips.
-		if(aplhaVal<=0f)
+		if(alphaVal<=0f)
 		{
 			decAlpha=false;
 		}else{
-			aplhaVal-=speed;
-			gameObject.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,aplhaVal);
+			alphaVal-=speed;
+			gameObject.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,alphaVal);
 		}
 	}
 	
 	void increaseAlpha()
 	{
-		if(aplhaVal>=1f)
+		if(alphaVal>=1f)
 		{
 			decAlpha=true;
 		}else{
-			aplhaVal+=speed;
-			gameObject.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,aplhaVal);
+			alphaVal+=speed;
+			gameObject.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,alphaVal);
 		}
 	}
 }
