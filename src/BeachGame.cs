@@ -339,14 +339,14 @@ public class BeachGame : MonoBehaviour {
 	/// least three children.
 	/// </summary>
 	private void increaseZOrder(GameObject chObj){
-		int val = 18;
-		chObj.renderer.sortingOrder = ++val;
+		int orderIndex = 18;
+		chObj.renderer.sortingOrder = ++orderIndex;
 		for( int i = 0; i<2; i++){
-		chObj.transform.GetChild (i).renderer.sortingOrder = ++val;
+		chObj.transform.GetChild (i).renderer.sortingOrder = ++orderIndex;
 		}
-		val = 21;
+		orderIndex = 21;
 		for( int i = 0; i< chObj.transform.GetChild (2).gameObject.transform.childCount ; i++)
-		chObj.transform.GetChild (2).gameObject.transform.GetChild (i).renderer.sortingOrder = ++val;
+		chObj.transform.GetChild (2).gameObject.transform.GetChild (i).renderer.sortingOrder = ++orderIndex;
 		
 	}
 
@@ -355,14 +355,14 @@ public class BeachGame : MonoBehaviour {
 	/// items under child 2 restart at 13. This puts a leaving customer behind those still waiting.
 	/// </summary>
 	private void decreaseZOrder(GameObject chObj){
-		int val = 14;
-		chObj.renderer.sortingOrder = ++val;
+		int orderIndex = 14;
+		chObj.renderer.sortingOrder = ++orderIndex;
 		for( int i = 0; i<2; i++){
-			chObj.transform.GetChild (i).renderer.sortingOrder = ++val;
+			chObj.transform.GetChild (i).renderer.sortingOrder = ++orderIndex;
 		}
-		val = 12;
+		orderIndex = 12;
 		for( int i = 0; i< chObj.transform.GetChild (2).gameObject.transform.childCount ; i++)
-			chObj.transform.GetChild (2).gameObject.transform.GetChild (i).renderer.sortingOrder = ++val;
+			chObj.transform.GetChild (2).gameObject.transform.GetChild (i).renderer.sortingOrder = ++orderIndex;
 		
 	}
 
@@ -399,8 +399,8 @@ public class BeachGame : MonoBehaviour {
 	/// <summary>
 	/// Tween callback that frees a slot, so callCharacter can fill it again.
 	/// </summary>
-	private void changeFlag(GameObject gm){
-		gm.tag = "unfilled";
+	private void changeFlag(GameObject slot){
+		slot.tag = "unfilled";
 }
 
 	/// <summary>

@@ -11,9 +11,9 @@ public class Drag : UnityEngine.MonoBehaviour {
 	Vector3 initialPos;
 	Vector3 screenPoint;
 	Vector3 offset;
-	bool isMouseUp;
+	bool canDrag;
 	int sortingOrder;
-	bool isdestroy=true;
+	bool canCount=true;
 	int i = 13;
 
 		public event Action ActionDownEvent;
@@ -37,16 +37,16 @@ public class Drag : UnityEngine.MonoBehaviour {
 			ActionDownEvent();
 		}
 		// A press lets the item move and its next match count once, as in DragBeach.
-		isMouseUp= true;
-		isdestroy=true;
+		canDrag= true;
+		canCount=true;
 		// 33 lifts the dragged item above characters and items; OnMouseUp restores the saved
 		// order.
 		gameObject.renderer.sortingOrder =33;
 		}
 		
 		private void OnMouseDrag(){
-		// Dragging only moves the item while isMouseUp is true.
-		if(isMouseUp)
+		// Dragging only moves the item while canDrag is true.
+		if(canDrag)
 		{
 			Vector3 curscreenPoint = new Vector3(UnityEngine.Input.mousePosition.x,UnityEngine.Input.mousePosition.y,screenPoint.z);
 
@@ -75,7 +75,7 @@ public class Drag : UnityEngine.MonoBehaviour {
 									UnityEngine.GameObject.Find("SPARKLE"+ran).GetComponent<UnityEngine.AudioSource>().Play();
 									// Clearing the flag stops this drag from matching again until
 									// it is set once more.
-									isMouseUp =false;
+									canDrag =false;
 										// With one item left, this drop finishes the order.
 										if(obj.orderList.Count <=1)
 										{
@@ -106,9 +106,9 @@ public class Drag : UnityEngine.MonoBehaviour {
 		}
 	void updateCounter()
 	{
-		// isdestroy makes GameManager.updateCounter run at most once until it is set true again.
-		if(isdestroy)
-		{isdestroy =false;
+		// canCount makes GameManager.updateCounter run at most once until it is set true again.
+		if(canCount)
+		{canCount =false;
 			GameManager.Instance.updateCounter(this.gameObject.name);
 			GameManager.Instance.myObjects=this.gameObject;
 		}
@@ -165,9 +165,9 @@ public class Drag : UnityEngine.MonoBehaviour {
 	/// <summary>
 	/// Ids 1, 5, 7 and 10 play the female thank-you; all others the male one.
 	/// </summary>
-	IEnumerator orderCompleted(Character chObjec)
+	IEnumerator orderCompleted(Character ch)
 	{
-		if(chObjec.idNo == 1 || chObjec.idNo == 5 || chObjec.idNo == 7 || chObjec.idNo == 10)
+		if(ch.idNo == 1 || ch.idNo == 5 || ch.idNo == 7 || ch.idNo == 10)
 		{
 			UnityEngine.GameObject.Find("female THANK YOU").GetComponent<UnityEngine.AudioSource>().Play();
 		}
@@ -176,8 +176,8 @@ public class Drag : UnityEngine.MonoBehaviour {
 			UnityEngine.GameObject.Find("male THANK - U").GetComponent<UnityEngine.AudioSource>().Play();
 		}
 		GameManager.Instance.servedCount++;
-		chObjec.isCheckMiss=false;
-		var myPos =chObjec.xPos;
+		ch.isCheckMiss=false;
+		var myPos =ch.xPos;
 		// xPos picks which coin particle plays; values other than 1, 2 and 3 play none.
 		if(myPos==1)
 		{
@@ -202,19 +202,19 @@ public class Drag : UnityEngine.MonoBehaviour {
 		GameManager.Instance.DragableObj=gameObject;
 		GameManager.Instance.DragableObjPos =initialPos;
 		GameObject.Find("GamePlay").SendMessage("attatchCollider");
-		decreaseZOrder(chObjec.newCharacter);
-		chObjec.newCharacter.transform.GetChild(1).gameObject.GetComponent<tk2dSprite>().SetSprite("ch"+chObjec.idNo+"happy");
+		decreaseZOrder(ch.newCharacter);
+		ch.newCharacter.transform.GetChild(1).gameObject.GetComponent<tk2dSprite>().SetSprite("ch"+ch.idNo+"happy");
 		// Hides the bubble and its first child, the life bar; the remaining item sprites are left
 		// as they are.
-		chObjec.newCharacter.transform.GetChild(2).renderer.enabled=false;
-		chObjec.newCharacter.transform.GetChild(2).transform.GetChild(0).renderer.enabled=false;
+		ch.newCharacter.transform.GetChild(2).renderer.enabled=false;
+		ch.newCharacter.transform.GetChild(2).transform.GetChild(0).renderer.enabled=false;
 		yield return new UnityEngine.WaitForSeconds(0.3f);
 		// The customer slides to x = 13 over 2 s and leaves the list, the id goes back to
 		// characterNumbers for reuse, and the slot frees for the next customer, as on a miss.
-		iTween.MoveTo(chObjec.newCharacter, iTween.Hash("x", 13f,"time",2f,"easetype", iTween.EaseType.linear));
-		GameManager.Instance.characterArr.Remove(chObjec);
-		GameManager.Instance.characterNumbers.Add(chObjec.idNo);
-		GameObject.Find("pos"+chObjec.xPos).tag = "unfilled";
+		iTween.MoveTo(ch.newCharacter, iTween.Hash("x", 13f,"time",2f,"easetype", iTween.EaseType.linear));
+		GameManager.Instance.characterArr.Remove(ch);
+		GameManager.Instance.characterNumbers.Add(ch.idNo);
+		GameObject.Find("pos"+ch.xPos).tag = "unfilled";
 		GameObject.Find("GamePlay").SendMessage("callCharacter");
 
 	}
@@ -225,15 +225,15 @@ public class Drag : UnityEngine.MonoBehaviour {
 	/// </summary>
 	void decreaseZOrder(UnityEngine.GameObject chObj)
 	{
-			int sortingLayer=16;
-		chObj.renderer.sortingOrder = ++sortingLayer;
+			int orderIndex=16;
+		chObj.renderer.sortingOrder = ++orderIndex;
 		for(int i=0; i<3 ; i++)
 		{
-			chObj.transform.GetChild(i).renderer.sortingOrder=++sortingLayer;
+			chObj.transform.GetChild(i).renderer.sortingOrder=++orderIndex;
 		}
 		for(int j =0; j<chObj.transform.GetChild(2).gameObject.transform.childCount; j++)
 		{
-			chObj.transform.GetChild(2).gameObject.transform.GetChild(j).renderer.sortingOrder=++sortingLayer;
+			chObj.transform.GetChild(2).gameObject.transform.GetChild(j).renderer.sortingOrder=++orderIndex;
 		}
 	}
 	}

@@ -8,9 +8,9 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 	Vector3 initialPos;
 	Vector3 screenPoint;
 	Vector3 offset;
-	bool isMouseUp;
+	bool canDrag;
 	int sortingOrder;
-	bool isdestroy=true;
+	bool canCount=true;
 	int i = 13;
 	
 	public event Action ActionDownEvent;
@@ -32,7 +32,7 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 			ActionDownEvent();
 		}
 		// Only the five order item names enable dragging and reset the once-only counter flag;
-		// other objects keep whatever isMouseUp already holds.
+		// other objects keep whatever canDrag already holds.
 		if(this.gameObject.name.Contains("slush") ||
 			this.gameObject.name.Contains("fries") ||
 			this.gameObject.name.Contains("lime") ||
@@ -40,14 +40,14 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 			this.gameObject.name.Contains("sunblock")
 		)
 		{
-		isMouseUp= true;
-		isdestroy=true;
+		canDrag= true;
+		canCount=true;
 		}
 		gameObject.renderer.sortingOrder =33;
 	}
 	
 	private void OnMouseDrag(){
-		if(isMouseUp)
+		if(canDrag)
 		{
 			Vector3 curscreenPoint = new Vector3(UnityEngine.Input.mousePosition.x,UnityEngine.Input.mousePosition.y,screenPoint.z);
 			
@@ -72,7 +72,7 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 					{
 						if(gameObject.collider.bounds.Intersects(charObj.collider.bounds) && !GameManager.Instance.isPauseGame && gameObject.name == charObj.name)
 						{	
-							isMouseUp =false;
+							canDrag =false;
 							if(obj.orderList.Count <=1)
 							{
 								updateCounter();
@@ -103,8 +103,8 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 	}
 	void updateCounter()
 	{
-		if(isdestroy)
-		{isdestroy =false;
+		if(canCount)
+		{canCount =false;
 			GameManager.Instance.updateCounter(this.gameObject.name);
 			GameManager.Instance.myObjects=this.gameObject;
 		}
@@ -122,10 +122,10 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 			gameObject.renderer.sortingOrder = sortingOrder;
 	}
 	
-	IEnumerator orderCompleted(Character chObjec)
+	IEnumerator orderCompleted(Character ch)
 	{
 		// Both branches play the same success sound.
-		if(chObjec.idNo == 3 || chObjec.idNo == 4 || chObjec.idNo == 7 || chObjec.idNo == 8)
+		if(ch.idNo == 3 || ch.idNo == 4 || ch.idNo == 7 || ch.idNo == 8)
 		{
 			UnityEngine.GameObject.Find("gameplay_order_successful").GetComponent<UnityEngine.AudioSource>().Play();
 		}
@@ -135,8 +135,8 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 		}
 		GameManager.Instance.servedCount++;
 		UnityEngine.GameObject.Find("servedCount").GetComponent<tk2dTextMesh>().text=string.Empty+GameManager.Instance.servedCount;
-		chObjec.isCheckMiss=false;
-		var myPos =chObjec.xPos;
+		ch.isCheckMiss=false;
+		var myPos =ch.xPos;
 		if(myPos==1)
 		{
 			UnityEngine.GameObject.Find("coinParticle1").renderer.sortingOrder = 40;
@@ -160,23 +160,23 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 		GameManager.Instance.DragableObj=gameObject;
 		GameManager.Instance.DragableObjPos =initialPos;
 		GameObject.Find("GamePlay").SendMessage("attatchCollider");
-		decreaseZOrder(chObjec.newCharacter);
-		chObjec.newCharacter.transform.GetChild(1).gameObject.GetComponent<tk2dSprite>().SetSprite("ch"+chObjec.idNo+"happy");
+		decreaseZOrder(ch.newCharacter);
+		ch.newCharacter.transform.GetChild(1).gameObject.GetComponent<tk2dSprite>().SetSprite("ch"+ch.idNo+"happy");
 		// Deactivating the whole bubble also hides its items and disables their colliders, so no
 		// further drop can match it.
-		chObjec.newCharacter.transform.GetChild(2).gameObject.SetActive(false);
+		ch.newCharacter.transform.GetChild(2).gameObject.SetActive(false);
 		yield return new UnityEngine.WaitForSeconds(0.1f);
 		// Ids 5 and above walk off to x = 13; ids 1 to 4 turn and walk back to their "idlePos"
 		// object.
-		if(!(chObjec.idNo < 5))
+		if(!(ch.idNo < 5))
 		{
 			// When the tween ends, changeFlag tags "pos"+xPos as "unfilled", marking the slot
 			// free.
-			iTween.MoveTo(chObjec.newCharacter, iTween.Hash("x", 13f,"time",GameManager.Instance.moveSpeed,"easetype", iTween.EaseType.linear,"oncomplete","changeFlag","oncompletetarget",gameObject,"oncompleteparams",GameObject.Find("pos"+chObjec.xPos)));
-			StartCoroutine(deleteCharacter(chObjec));
+			iTween.MoveTo(ch.newCharacter, iTween.Hash("x", 13f,"time",GameManager.Instance.moveSpeed,"easetype", iTween.EaseType.linear,"oncomplete","changeFlag","oncompletetarget",gameObject,"oncompleteparams",GameObject.Find("pos"+ch.xPos)));
+			StartCoroutine(deleteCharacter(ch));
 		}
 		else{
-			moveCharacterBackward(chObjec);
+			moveCharacterBackward(ch);
 		}
 		
 	}
@@ -209,9 +209,9 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 		}
 		StartCoroutine(destroyCharacter(obj,obj.newCharacter));
 	}
-	void changeFlag(GameObject gm)
+	void changeFlag(GameObject slot)
 	{
-		gm.tag= "unfilled";
+		slot.tag= "unfilled";
 	}
 	IEnumerator destroyCharacter(Character ch,UnityEngine.GameObject obj)
 	{
@@ -231,16 +231,16 @@ public class DragBeach : UnityEngine.MonoBehaviour {
 	/// </summary>
 	void decreaseZOrder(UnityEngine.GameObject chObj)
 	  {
-			int sortingLayer=14;
-		chObj.renderer.sortingOrder = ++sortingLayer;
+			int orderIndex=14;
+		chObj.renderer.sortingOrder = ++orderIndex;
 		for(int i=0; i<2 ; i++)
 		{
-			chObj.transform.GetChild(i).renderer.sortingOrder=++sortingLayer;
+			chObj.transform.GetChild(i).renderer.sortingOrder=++orderIndex;
 		}
-		sortingLayer=12;
+		orderIndex=12;
 		for(int j =0; j<chObj.transform.GetChild(2).gameObject.transform.childCount; j++)
 		{
-			chObj.transform.GetChild(2).gameObject.transform.GetChild(j).renderer.sortingOrder=++sortingLayer;
+			chObj.transform.GetChild(2).gameObject.transform.GetChild(j).renderer.sortingOrder=++orderIndex;
 		}
 
 	  }

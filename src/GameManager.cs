@@ -219,35 +219,35 @@ public class GameManager  {
 	/// Example: counter "40" with "lime" saves 45 and the machine shows "5".
 	/// </summary>
 	public void updateCoins(string name){
-		string fName = GameObject.Find("currencyCounter").GetComponent<tk2dTextMesh>().text;
+		string coinsText = GameObject.Find("currencyCounter").GetComponent<tk2dTextMesh>().text;
 		// Throws if the counter text is not a plain integer.
-		int tmp = int.Parse(fName);
+		int coins = int.Parse(coinsText);
 		GameObject.Find("machineText").renderer.enabled = true;
 		if(name.Contains("slush")){
-			tmp += 10;
+			coins += 10;
 			GameObject.Find("machineText").GetComponent<tk2dTextMesh>().text = "10";
 		}
 		
 		
 		if(name.Contains("fries")){
-			tmp += 10;
+			coins += 10;
 			GameObject.Find("machineText").GetComponent<tk2dTextMesh>().text = "10";
 		}
 		
 		if(name.Contains("lime")){
-			tmp += 5;
+			coins += 5;
 			GameObject.Find("machineText").GetComponent<tk2dTextMesh>().text = "5";
 		}
 		if(name.Contains("icecream")){
-			tmp += 5;
+			coins += 5;
 			GameObject.Find("machineText").GetComponent<tk2dTextMesh>().text = "5";
 		}
 		if(name.Contains("sunblock")){
-			tmp += 10;
+			coins += 10;
 			GameObject.Find("machineText").GetComponent<tk2dTextMesh>().text = "10";
 		}
-		GameObject.Find("currencyCounter").GetComponent<tk2dTextMesh>().text = string.Empty + tmp;
-		PlayerPrefs.SetInt("coinsEarned",tmp);
+		GameObject.Find("currencyCounter").GetComponent<tk2dTextMesh>().text = string.Empty + coins;
+		PlayerPrefs.SetInt("coinsEarned",coins);
 		GameObject.Find("Machine").GetComponent<tk2dSpriteAnimator>().Play();
 
 		// Assigned with =, not +=, so repeated calls replace the handler instead of stacking it.

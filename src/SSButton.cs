@@ -33,14 +33,14 @@ public class SSButton : MonoBehaviour
 		{
 
 				// Flips y so the point uses the same top-left origin as the Rect from createRect.
-				Vector2 aux = new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+				Vector2 touchPoint = new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
 				if (Input.GetMouseButtonDown (0)) {
-						if (createRect ().Contains (aux)) {
+						if (createRect ().Contains (touchPoint)) {
 
 						}
 				} else if (Input.GetMouseButtonUp (0)) {
-						if (createRect ().Contains (aux)) {
+						if (createRect ().Contains (touchPoint)) {
 								if (TouchDown_Click_Event != null) {
 										TouchDown_Click_Event ();
 								}

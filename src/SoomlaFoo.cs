@@ -11,7 +11,7 @@ public class SoomlaFoo : MonoBehaviour
 	/// <summary>
 	/// Collects a running log of store events.
 	/// </summary>
-	private string s = "<nothing>";
+	private string eventLog = "<nothing>";
 
 	// Use this for initialization
 	void Start () 
@@ -39,13 +39,13 @@ public class SoomlaFoo : MonoBehaviour
 	public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi) 
 	{
 		Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-		s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+		eventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
 	}
 
 	public void OnItemPurchaseStarted(PurchasableVirtualItem pvi) 
 	{
 		Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-		s += "OnItemPurchaseStarted: " + pvi.ItemId;
+		eventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
 	}
 	
 	/// <summary>
@@ -107,27 +107,27 @@ public class SoomlaFoo : MonoBehaviour
 			Utils.unlockRemoveAds();
 		}
 
-		s += "OnMarketPurchase: " + pvi.ItemId;
+		eventLog += "OnMarketPurchase: " + pvi.ItemId;
 	}
 	
 	public void OnItemPurchased(PurchasableVirtualItem pvi, string item) 
 	{
 
 		Debug.Log("OnItemPurchased: " + pvi.ItemId);
-		s += "OnItemPurchased: " + pvi.ItemId;
+		eventLog += "OnItemPurchased: " + pvi.ItemId;
 	}
 
 	// This event is never called in this scene.
 	public void OnStoreControllerInitialized() 
 	{
 		Debug.Log("OnStoreControllerInitialized");
-		s += "OnStoreControllerInitialized";
+		eventLog += "OnStoreControllerInitialized";
 	}
 
 	public void OnUnexpectedErrorInStore(string err) 
 	{
 		Debug.Log("OnUnexpectedErrorInStore" + err);
-		s += "OnUnexpectedErrorInStore" + err;
+		eventLog += "OnUnexpectedErrorInStore" + err;
 	}
 
 	/// <summary>

@@ -238,21 +238,21 @@ public class Character
 
 
 		// Random.Range with ints excludes the upper bound: this yields 1 to 3 items.
-		int RandomItem=Random.Range(1,4);
-		for(var i=1; i<=RandomItem; i++)
+		int itemCount=Random.Range(1,4);
+		for(var i=1; i<=itemCount; i++)
 		{
-			Vector2 posList;
+			Vector2 itemPos;
 			if(i==1)
 			{
-				posList = new Vector2(-0.02f, 0.56f);
+				itemPos = new Vector2(-0.02f, 0.56f);
 			}
 			else if(i==2)
 			{
-				posList = new Vector2(0.3f, 0.22f);
+				itemPos = new Vector2(0.3f, 0.22f);
 			}
 			else
 			{
-				posList = new Vector2(-0.27f, 0.17f);
+				itemPos = new Vector2(-0.27f, 0.17f);
 			}
 
 			// Yields 1 to 5, so every case of the switch below is reachable; duplicate items in
@@ -295,21 +295,21 @@ public class Character
 				}
 			}
 
-		GameObject gm = new GameObject ("OrderItem"+i);
-		gm.transform.parent = order.transform;
-		var chSprite = gm.AddComponent<tk2dSprite> ();
-		chSprite.GetComponent<tk2dSprite> ().Collection = sprite.Collection;
-		chSprite.SetSprite(spriteName);
-		chSprite.transform.localScale = new Vector3(0.5f,0.5f,0f);
-		chSprite.transform.localPosition = posList;
+		GameObject item = new GameObject ("OrderItem"+i);
+		item.transform.parent = order.transform;
+		var itemSprite = item.AddComponent<tk2dSprite> ();
+		itemSprite.GetComponent<tk2dSprite> ().Collection = sprite.Collection;
+		itemSprite.SetSprite(spriteName);
+		itemSprite.transform.localScale = new Vector3(0.5f,0.5f,0f);
+		itemSprite.transform.localPosition = itemPos;
 		// Items draw at 16, 17 and 18, above the life bar at 15.
-		chSprite.SortingOrder = 15+i;
-		gm.AddComponent<BoxCollider>();
-		gm.GetComponent<BoxCollider>().center = new Vector3(gm.GetComponent<BoxCollider>().center.x*2,gm.GetComponent<BoxCollider>().center.y*2,0);
+		itemSprite.SortingOrder = 15+i;
+		item.AddComponent<BoxCollider>();
+		item.GetComponent<BoxCollider>().center = new Vector3(item.GetComponent<BoxCollider>().center.x*2,item.GetComponent<BoxCollider>().center.y*2,0);
 			// The object is renamed to goName, and that name is what drags are matched against and
 			// what orderList stores, not the sprite name.
-			gm.name=goName;
-			orderList.Add(gm.name);
+			item.name=goName;
+			orderList.Add(item.name);
 		}
 	}
 }
